@@ -60,8 +60,8 @@ public class MainMenu : MonoBehaviour {
 			}
 		}
 
-		// Only values 0 to 4 are handled; the arrow sprites hide at the ends, but the buttons do
-		// not clamp the counter.
+		// Only values 0 to 4 are handled; the arrow sprites hide at the ends, and the buttons keep
+		// the counter within them.
 		if(selectioncounter==0){
 		
 			previousSprite.enabled=false;
@@ -206,11 +206,11 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	public void NextCarButton(){
-		selectioncounter++;
+		if(selectioncounter<4){selectioncounter++;}
 	}
 
 	public void PreviousCarButton(){
-		selectioncounter--;
+		if(selectioncounter>0){selectioncounter--;}
 	}
 
 	public void SelectButton(){

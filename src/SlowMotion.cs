@@ -79,51 +79,49 @@ public class SlowMotion : MonoBehaviour {
 			}
 
 
-			// Exact boundary values such as 1.5 match no range, so the multiplier keeps its
-			// previous value for that frame.
-			if(timer>1f && timer<1.5){
+			if(timer>=1f && timer<1.5){
 				
 				multiplier=2;
 				multiplierlabel.text="X 2";
 				
 			}
 
-			if(timer>1.5 && timer<2f){
+			if(timer>=1.5 && timer<2f){
 				
 				multiplier=3;
 				multiplierlabel.text="X 3";
 				
 			}
 
-			if(timer>2f && timer<2.5){
+			if(timer>=2f && timer<2.5){
 				
 				multiplier=4;
 				multiplierlabel.text="X 4";
 				
 			}
 
-			if(timer>2.5 && timer<3f){
+			if(timer>=2.5 && timer<3f){
 				
 				multiplier=5;
 				multiplierlabel.text="X 5";
 				
 			}
 
-			if(timer>3f && timer<3.5){
+			if(timer>=3f && timer<3.5){
 				
 				multiplier=6;
 				multiplierlabel.text="X 6";
 				
 			}
 
-			if(timer>3.5 && timer<4f){
+			if(timer>=3.5 && timer<4f){
 				
 				multiplier=7;
 				multiplierlabel.text="X 7";
 				
 			}
 
-			if(timer>4f && timer<4.5){
+			if(timer>=4f && timer<4.5){
 				
 				multiplier=8;
 				multiplierlabel.text="X 8";
@@ -131,7 +129,7 @@ public class SlowMotion : MonoBehaviour {
 			}
 
 
-			if(timer>4.5 && timer<5f){
+			if(timer>=4.5 && timer<5f){
 				
 				multiplier=9;
 				multiplierlabel.text="X 9";
@@ -147,23 +145,22 @@ public class SlowMotion : MonoBehaviour {
 			scorelabel.enabled=false;
 			multiplierlabel.enabled=false;
 
-			// Exact boundary scores such as 100 match no range and leave the previous title.
-			if(score>50 && score<100){titlelabel.text="NICE";}
+			if(score>=50 && score<100){titlelabel.text="NICE";}
 
 
-			if(score>100 && score<200){titlelabel.text="GOOD";}
+			if(score>=100 && score<200){titlelabel.text="GOOD";}
 
-			if(score>200 && score<500){titlelabel.text="VERY GOOD";}
+			if(score>=200 && score<500){titlelabel.text="VERY GOOD";}
 
-			if(score>500 && score<1000){titlelabel.text="EXCELLENT";}
+			if(score>=500 && score<1000){titlelabel.text="EXCELLENT";}
 
-			if(score>1000 && score<1500){titlelabel.text="SUPERB";}
+			if(score>=1000 && score<1500){titlelabel.text="SUPERB";}
 
-			if(score>1500 && score<2000){titlelabel.text="OUTSTANDING";}
+			if(score>=1500 && score<2000){titlelabel.text="OUTSTANDING";}
 
-			if(score>2000 && score<2500){titlelabel.text="TREMENDOUS";}
+			if(score>=2000 && score<2500){titlelabel.text="TREMENDOUS";}
 
-			if(score>2500){titlelabel.text="PROFESSIONAL";}
+			if(score>=2500){titlelabel.text="PROFESSIONAL";}
 
 			titlelabel.enabled=true;
 			mainscore+=score;
