@@ -74,8 +74,10 @@ public class Example {
 		}
 		string screen="level "+Application.loadedLevel+", timeScale "+Time.timeScale+"\npanels: "+string.Join(", ",panels)+"\nlabels: "+string.Join(", ",labels)
 			+"\nsprites: "+string.Join(", ",sprites)+"\nactive: "+string.Join(", ",active)+"\n";
-		if(Find<MainMenu>()!=null){screen+="menu camera "+Find<MainMenu>().selectionCamera.transform.position+"\n";}
-		if(Find<Rotation>()!=null){screen+="spinner "+Find<Rotation>().transform.rotation+"\n";}
+		MainMenu menu=Find<MainMenu>();
+		Rotation spinner=Find<Rotation>();
+		if(menu!=null){screen+="menu camera "+menu.selectionCamera.transform.position+"\n";}
+		if(spinner!=null){screen+="spinner "+spinner.transform.rotation+"\n";}
 		return screen;
 	}
 
@@ -134,8 +136,8 @@ public class Example {
 		return o;
 	}
 
-	private T Script<T>(string name, GameObject parent=null) where T : Component, new() {
-		return Object(name,parent).AddComponent<T>();
+	private T Script<T>(string name) where T : Component, new() {
+		return Object(name).AddComponent<T>();
 	}
 
 	private UIPanel Panel(string name, float alpha) {
