@@ -75,6 +75,7 @@ public class SlowMotion : MonoBehaviour {
 			if(timer>0 && timer<1f){
 
 				multiplier=1;
+				multiplierlabel.text="X 1";
 
 			}
 

@@ -146,6 +146,7 @@ public class GameTests {
 		Assert.Contains("MainScore \""+(1000f+banked).ToString("0")+"\", Title \"GOOD\"",screen);
 		Assert.DoesNotContain("Multiplier",screen);
 		Assert.Contains("Title \"\"",Run("wait 2.1"));
+		Assert.Contains("Multiplier \"X 1\"",Run("drive 60 0.5","wait 0.1"));
 	}
 
 	[Fact]
