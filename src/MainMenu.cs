@@ -314,7 +314,7 @@ public class MainMenu : MonoBehaviour {
 		
 		
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 		
 		if (Advertisement.isReady(zone))
 		{
@@ -322,7 +322,7 @@ public class MainMenu : MonoBehaviour {
 		}
 	}
 	
-	void AdCallbackhanler(ShowResult result){
+	void AdCallbackHandler(ShowResult result){
 		
 		switch(result){
 			
