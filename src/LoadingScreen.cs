@@ -32,7 +32,7 @@ public class LoadingScreen : MonoBehaviour {
 		StartAppWrapper.init();
 		StartAppWrapper.loadAd();
 
-		admob.Admob.Instance().showBannerRelative(admob.AdSize.Banner, admob.AdPosition.TOP_RIGHT,0);
+		Admob.Instance().showBannerRelative(AdSize.Banner, AdPosition.TOP_RIGHT,0);
 		Admob.Instance().showInterstitial();
 
 
